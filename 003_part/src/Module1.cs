@@ -1,0 +1,1393 @@
+#pragma warning disable CS0067, CS0109, CS0169, CS0414, CS1570, CS1573, CS1574, CS1587, CS1591, CS1658, CS1692, CS1717, CS1875, CS1957, CS3016, CS8618, CS8981, IDE1006
+
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Threading;
+using ATL;
+using std;
+using e;
+
+internal partial class Module1
+{
+	/// <summary>
+	/// FixedAddressValueType keeps each of these statics at one address for its app domain, so
+	/// native code may hold pointers to them.
+	/// </summary>
+	[FixedAddressValueType]
+	internal static int domainUnloaded;
+	[FixedAddressValueType]
+	internal static Progress.State firstProgressState;
+	[FixedAddressValueType]
+	internal static bool defaultDomainFlag;
+	[FixedAddressValueType]
+	internal static Progress.State secondProgressState;
+	[FixedAddressValueType]
+	internal static int domainInitialized;
+	[FixedAddressValueType]
+	internal static Progress.State thirdProgressState;
+	[FixedAddressValueType]
+	internal static Progress.State fourthProgressState;
+	[FixedAddressValueType]
+	internal static uint __exit_list_size_app_domain;
+	[FixedAddressValueType]
+	internal static ch domainHandleSlot;
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+	/// <summary>
+	/// ThisCall imports take the native object pointer as p0.
+	/// </summary>
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern char* qp(bb* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern char* qq(bb* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int qr(bb* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public unsafe static extern bool qs(bb* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern aw* qt(aw* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern aw* qt(aw* p0, aw* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern aw* qt(aw* p0, char* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void qu(aw* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern aw* qv(aw* p0, aw* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern aw* qv(aw* p0, char* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern ax* qw(ax* p0, ax* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void qx(ax* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern ay* qy(ay* p0, char* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern ay* qy(ay* p0, ay* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void qz(ay* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern bb* ra(bb* p0, IAtlStringMgr* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void rb(bb* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int rc(char* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void rd(bb* p0, char* p1, int p2, char* p3, int p4);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern aw* qt(aw* p0, IAtlStringMgr* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern IAtlStringMgr* re(aw* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* @new(uint p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int __CxxQueryExceptionSize();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern int empty(char* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int __CxxDetectRethrow(void* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int wcscmp(char* p0, char* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void SysFreeString(char* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern uint SysStringByteLen(char* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern char* skipspace(char* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void AfxThrowOleException(int p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public static extern void _com_issue_error(int p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CPublicFuncList* rf(CPublicFuncList* p0, CCOMPASSUser* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern int rg(CPublicFuncList* p0, CPublicFuncCMP* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void delete(void* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void rh(void* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void ri(CException* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CModuleNetBase* rj(CModuleNetBase* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void rk(CModuleNetBase* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CMP_DB_WD* rl(CModuleNetBase* p0, CMP_DB_WD* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern int rm(CModuleNetBase* p0, aw* p1, aw* p2);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern int rn(CModuleNetBase* p0, aw* p1, aw* p2);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void ro(CIntervalTask* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CPublicFuncCMP* rp(CPublicFuncCMP* p0, CPublicFuncList* p1, char* p2, int p3);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void rq(CPublicFuncCMP* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern int rr(CPublicFuncCMP* p0, CMP_DB_WD* p1, char* p2);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void rs(CPublicFuncCMP* p0, char* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void rt(CPublicFuncCMP* p0, int p1, char* p2);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern uint wcslen(char* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CMP_DB_WD* ru(CMP_DB_WD* p0, CMP_DB_WD* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CMP_DB_WD* ru(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void rv(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern IRecordBuffer* rw(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern ICompassFolder* rx(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern ICompassSelection* ry(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern IViewBase* rz(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sa(CMP_DB_WD* p0, IRecordBuffer* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sb(CMP_DB_WD* p0, ICompassFolder* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sc(CMP_DB_WD* p0, ICompassSelection* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sd(CMP_DB_WD* p0, IViewBase* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern char* se(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sf(CMP_DB_WD* p0, char* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CModuleContainer* sg(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sh(CMP_DB_WD* p0, CModuleContainer* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CCOMPASSUser* si(CMP_DB_WD* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sj(CMP_DB_WD* p0, CCOMPASSUser* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern CObjectModel* sk(CMP_DB_WD* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void AfxThrowMemoryException();
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sl(CConnectionList* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* GetProcessHeap();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern int funlist_register_fun(char* p0, int p1, void* p2, int p3);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int HeapFree(void* p0, uint p1, void* p2);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern IAtlStringMgr* AfxGetStringManager();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* sm(uint p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void sn(CObjectModel* p0, int p1, char* p2, char* p3);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void so(EnvDic* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern exception* sp(exception* p0, exception* p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void sq(exception* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern char* SysAllocString(char* p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public unsafe static extern void* _getFiberPtrId();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void _amsg_exit(int p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public static extern void __security_init_cookie();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void Sleep(uint p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void sr(string p0, Exception p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void sr(string p0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	public static extern void ss();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void st(Exception p0, Exception p1);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void su(EventHandler p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void _cexit();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public static extern void terminate();
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* _encode_pointer(void* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* _decode_pointer(void* p0);
+
+	[DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	public unsafe static extern void* _encoded_null();
+
+	/// <summary>
+	/// -2147024882 is the out-of-memory HRESULT. It is raised as an MFC memory exception, and every
+	/// other code becomes an OLE exception.
+	/// </summary>
+	internal static void ThrowHResult(int hr)
+	{
+		if (hr == -2147024882)
+		{
+			AfxThrowMemoryException();
+		}
+		else
+		{
+			AfxThrowOleException(hr);
+		}
+	}
+
+	/// <summary>
+	/// The cast relies on CComCriticalSection starting with its CRITICAL_SECTION. The result is
+	/// always 0.
+	/// </summary>
+	internal unsafe static int DeleteComCriticalSection(CComCriticalSection* section)
+	{
+		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)section);
+		int result = 0;
+		return result;
+	}
+
+	/// <summary>
+	/// A CComBSTR holds one 32-bit BSTR pointer at offset 0, and zero means null.
+	/// </summary>
+	internal unsafe static CComBSTR* InitComBstr(CComBSTR* bstr)
+	{
+		*(int*)bstr = 0;
+		CComBSTR* result = bstr;
+		return result;
+	}
+
+	internal unsafe static CComBSTR* InitComBstr(CComBSTR* bstr, char* pSrc)
+	{
+		// A null source gives a null BSTR, not an empty string.
+		if ((long)pSrc == 0)
+		{
+			*(int*)bstr = 0;
+		}
+		else
+		{
+			*(int*)bstr = (int)SysAllocString(pSrc);
+			// SysAllocString returns null only when allocation fails, because the source is
+			// non-null here.
+			if (IsBstrNull(bstr))
+			{
+				ThrowHResult(-2147024882);
+			}
+		}
+		CComBSTR* result = bstr;
+		return result;
+	}
+
+	[SpecialName]
+	internal unsafe static CComBSTR* InitComBstr(CComBSTR* bstr, CComBSTR* src)
+	{
+		*(int*)bstr = (int)CopyBstr(src);
+		// A null source copies to null without error. Only a failed copy of a non-null string
+		// throws.
+		if (!IsBstrNull(src) && IsBstrNull(bstr))
+		{
+			ThrowHResult(-2147024882);
+		}
+		CComBSTR* result = bstr;
+		return result;
+	}
+
+	internal unsafe static char* GetBstr(CComBSTR* bstr)
+	{
+		char* result = (char*)*(int*)bstr;
+		return result;
+	}
+
+	/// <summary>
+	/// Writing through this address replaces the stored pointer without freeing the string it held.
+	/// </summary>
+	internal unsafe static char** GetBstrAddress(CComBSTR* bstr)
+	{
+		char** result = (char**)bstr;
+		return result;
+	}
+
+	internal unsafe static char* CopyBstr(CComBSTR* bstr)
+	{
+		char* copy;
+		if (IsBstrNull(bstr))
+		{
+			copy = null;
+		}
+		else
+		{
+			// The byte length is used so every byte is copied, embedded nulls included. For
+			// example, a 3-character BSTR has byte length 6, and all 6 bytes are copied.
+			copy = SysAllocStringByteLen((sbyte*)*(int*)bstr, SysStringByteLen((char*)*(int*)bstr));
+		}
+		return copy;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool IsBstrNull(CComBSTR* bstr)
+	{
+		int isNull;
+		if (*(int*)bstr == 0)
+		{
+			isNull = 1;
+		}
+		else
+		{
+			isNull = 0;
+		}
+		bool result = isNull != 0;
+		return result;
+	}
+
+	internal unsafe static void FreeBstr(CComBSTR* bstr)
+	{
+		// SysFreeString accepts a null BSTR and does nothing with it.
+		SysFreeString((char*)*(int*)bstr);
+	}
+
+	internal unsafe static CAtlReleaseManagedClassFactories* InitReleaseManagedClassFactories(CAtlReleaseManagedClassFactories* factories)
+	{
+		return factories;
+	}
+
+	internal unsafe static CModuleContainer* GetModuleContainer(CMP_DB_WD* database)
+	{
+		// The container pointer is stored as a 32-bit value at byte offset 120 of the database
+		// object. This layout holds only in a 32-bit process, and SetModuleContainer writes the
+		// same field.
+		CModuleContainer* result = (CModuleContainer*)*(int*)((nint)database + 120);
+		return result;
+	}
+
+	internal unsafe static void SetModuleContainer(CMP_DB_WD* database, CModuleContainer* pApp)
+	{
+		*(int*)((nint)database + 120) = (int)pApp;
+	}
+
+	internal unsafe static void IgnoreModuleNetArgument(CModuleNet* module, az* argument)
+	{
+	}
+
+	internal unsafe static CComBool* InitComBool(CComBool* target, [MarshalAs(UnmanagedType.U1)] bool value)
+	{
+		*(short*)target = ToVariantBool(value);
+		return target;
+	}
+
+	internal unsafe static short GetComBool(CComBool* source)
+	{
+		short result = *(short*)source;
+		return result;
+	}
+
+	/// <summary>
+	/// COM true is -1, with all bits set, not 1. Callers comparing against VARIANT_TRUE rely on
+	/// this.
+	/// </summary>
+	internal static short ToVariantBool([MarshalAs(UnmanagedType.U1)] bool value)
+	{
+		short variantValue;
+		if (value)
+		{
+			variantValue = -1;
+		}
+		else
+		{
+			variantValue = 0;
+		}
+		short result = variantValue;
+		return result;
+	}
+
+	internal unsafe static int CallExpressionFunction0(tag_expr_func_CTX* ev, char* name)
+	{
+		string functionName = null;
+		string key = "";
+		object[] args = null;
+		int result = 0;
+		functionName = new string(name);
+		key = "";
+		// The lookup key is the name followed by the argument count. For example, "ABS" with one
+		// argument gives "ABS1", so one name used with different counts gives different keys.
+		key = key + functionName + "0";
+		// The evaluation context is always the first element, and the arguments follow in order,
+		// each wrapped.
+		args = new object[1] { new CEVAL_CTXWrapper(ev) };
+		result = my(args, functionName, key);
+		return result;
+	}
+
+	internal unsafe static int CallExpressionFunction1(tag_expr_func_CTX* ev, void* arg1, char* name)
+	{
+		string functionName = null;
+		string key = "";
+		object[] args = null;
+		int result = 0;
+		functionName = new string(name);
+		key = "";
+		key = key + functionName + "1";
+		args = new object[2]
+		{
+			new CEVAL_CTXWrapper(ev),
+			new CARGWrapper(arg1)
+		};
+		result = my(args, functionName, key);
+		return result;
+	}
+
+	internal unsafe static int CallExpressionFunction2(tag_expr_func_CTX* ev, void* arg1, void* arg2, char* name)
+	{
+		string functionName = null;
+		string key = "";
+		object[] args = null;
+		int result = 0;
+		functionName = new string(name);
+		key = "";
+		key = key + functionName + "2";
+		args = new object[3]
+		{
+			new CEVAL_CTXWrapper(ev),
+			new CARGWrapper(arg1),
+			new CARGWrapper(arg2)
+		};
+		result = my(args, functionName, key);
+		return result;
+	}
+
+	internal unsafe static int CallExpressionFunction3(tag_expr_func_CTX* ev, void* arg1, void* arg2, void* arg3, char* name)
+	{
+		string functionName = null;
+		string key = "";
+		object[] args = null;
+		int result = 0;
+		functionName = new string(name);
+		key = "";
+		key = key + functionName + "3";
+		args = new object[4]
+		{
+			new CEVAL_CTXWrapper(ev),
+			new CARGWrapper(arg1),
+			new CARGWrapper(arg2),
+			new CARGWrapper(arg3)
+		};
+		result = my(args, functionName, key);
+		return result;
+	}
+
+	/// <summary>
+	/// This returns -1 if nk does not report 1. Otherwise it returns 1 on success, 1000 if a type
+	/// fails to load, and 1001 for any other failure.
+	/// </summary>
+	internal unsafe static int CreateModuleInstance(CNetAssemblyWrapper* wrapper)
+	{
+		int status = -1;
+		status = nk(wrapper);
+		int result;
+		if (status != 1)
+		{
+			result = -1;
+		}
+		else
+		{
+			try
+			{
+				if (status == 1)
+				{
+					// The Type held at offset 4 of the wrapper is instantiated, and the instance
+					// goes into the object root at offset 8. Activator.CreateInstance needs a
+					// public parameterless constructor, and a missing one ends in 1001.
+					SetObjectRoot((bd*)((nint)wrapper + 8), Activator.CreateInstance(GetTypeRoot((ba*)((nint)wrapper + 4))));
+				}
+			}
+			catch (TypeLoadException)
+			{
+				status = 1000;
+			}
+			catch (Exception)
+			{
+				status = 1001;
+			}
+			result = status;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// This calls the plug-in's public SetModuleBase method by name through reflection, passing the
+	/// wrapper as its only argument. It returns 1 on success, 1000 if no matching method exists,
+	/// and 1001 otherwise.
+	/// </summary>
+	internal unsafe static int SetModuleBase(CNetAssemblyWrapper* assemblyWrapper, CModuleNetBaseWrapper wrapper)
+	{
+		int result;
+		object[] values = null;
+		object[] args = null;
+		result = -1;
+		values = new object[1] { wrapper };
+		args = values;
+		try
+		{
+			// An exception thrown inside SetModuleBase arrives wrapped in
+			// TargetInvocationException, so it yields 1001, not 1000.
+			GetTypeRootMember((ba*)((nint)assemblyWrapper + 4)).InvokeMember("SetModuleBase", BindingFlags.InvokeMethod, null, GetObjectRoot((bd*)((nint)assemblyWrapper + 8)), args);
+			result = 1;
+		}
+		catch (MissingMethodException)
+		{
+			result = 1000;
+		}
+		catch (Exception)
+		{
+			result = 1001;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Bit 0 of flags asks for the memory to be freed after the destructor. Without it only the
+	/// destructor runs, and the pointer is returned either way.
+	/// </summary>
+	internal unsafe static void* DeleteNetAssemblyWrapper(CNetAssemblyWrapper* wrapper, uint flags)
+	{
+		ne(wrapper);
+		if ((flags & 1) != 0)
+		{
+			delete(wrapper);
+		}
+		void* result = wrapper;
+		return result;
+	}
+
+	/// <summary>
+	/// This follows the same flag rule as DeleteNetAssemblyWrapper: rk always runs, and delete runs
+	/// only when bit 0 is set.
+	/// </summary>
+	internal unsafe static void* DeleteModuleNetBase(CModuleNetBase* module, uint flags)
+	{
+		rk(module);
+		if ((flags & 1) != 0)
+		{
+			delete(module);
+		}
+		void* result = module;
+		return result;
+	}
+
+	internal unsafe static aw* GetModuleNetName(CModuleNet* module)
+	{
+		// The module name object sits at byte offset 8 of the module. The returned pointer aliases
+		// it and is not a copy.
+		aw* result = (aw*)((nint)module + 8);
+		return result;
+	}
+
+	internal unsafe static int GetModuleMenu(CModuleNet* module, CMP_DB_WD* database, char* name, IMenu** ppMenu, menu_stack* rMenu)
+	{
+		int result = -1;
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool ExecuteModuleCommand(CModuleNet* module, CMP_DB_WD* database, char* name)
+	{
+		bool result = false;
+		return result;
+	}
+
+	/// <summary>
+	/// The root owns a strong GCHandle created with a null target. Set changes the target in place,
+	/// and Get and Set are valid only between Init and Free.
+	/// </summary>
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static bc* InitAssemblyRoot(bc* root)
+	{
+		*(int*)root = (int)(nint)GCHandle.Alloc(null);
+		return root;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void FreeAssemblyRoot(bc* root)
+	{
+		// Free releases the handle and zeroes the slot. The slot then no longer names a handle, so
+		// Get or Set after this fails.
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Free();
+		*(int*)root = 0;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static bc* SetAssemblyRoot(bc* root, Assembly t)
+	{
+		bc* result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Target = t;
+		result = root;
+		return result;
+	}
+
+	internal unsafe static Assembly GetAssemblyRoot(bc* root)
+	{
+		Assembly result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		result = (Assembly)handle.Target;
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static ba* InitTypeRoot(ba* root)
+	{
+		*(int*)root = (int)(nint)GCHandle.Alloc(null);
+		return root;
+	}
+
+	/// <summary>
+	/// This allocates a separate handle to the same target instead of copying the slot value. Each
+	/// root then frees only its own handle, and freeing one leaves the other valid.
+	/// </summary>
+	[SpecialName]
+	internal unsafe static ba* InitTypeRoot(ba* root, ba* r)
+	{
+		nint pointer = new IntPtr(*(int*)r);
+		nint copy;
+		GCHandle handle = (GCHandle)pointer;
+		// A null target in the source gives a new handle that is also null.
+		copy = (nint)GCHandle.Alloc(handle.Target);
+		*(int*)root = (int)copy;
+		return root;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void FreeTypeRoot(ba* root)
+	{
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Free();
+		*(int*)root = 0;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static ba* SetTypeRoot(ba* root, Type t)
+	{
+		ba* result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Target = t;
+		result = root;
+		return result;
+	}
+
+	internal unsafe static Type GetTypeRoot(ba* root)
+	{
+		Type result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		result = (Type)handle.Target;
+		return result;
+	}
+
+	internal unsafe static Type GetTypeRootMember(ba* root)
+	{
+		Type result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		result = (Type)handle.Target;
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static bd* InitObjectRoot(bd* root)
+	{
+		*(int*)root = (int)(nint)GCHandle.Alloc(null);
+		return root;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void FreeObjectRoot(bd* root)
+	{
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Free();
+		*(int*)root = 0;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static bd* SetObjectRoot(bd* root, object t)
+	{
+		bd* result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Target = t;
+		result = root;
+		return result;
+	}
+
+	internal unsafe static object GetObjectRoot(bd* root)
+	{
+		object result;
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		result = handle.Target;
+		return result;
+	}
+
+	internal unsafe static IAtlStringMgr* GetStringManager()
+	{
+		IAtlStringMgr* result = AfxGetStringManager();
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsSafeForManagedCode()
+	{
+		int dllMainReasonSet;
+		// uint.MaxValue marks a reason that was never recorded. If no DllMain reason was recorded,
+		// managed code is allowed.
+		if (__native_dllmain_reason == uint.MaxValue)
+		{
+			dllMainReasonSet = 0;
+		}
+		else
+		{
+			dllMainReasonSet = 1;
+		}
+		if ((byte)dllMainReasonSet == 0)
+		{
+			return true;
+		}
+		int vcclritReasonSet;
+		if (__native_vcclrit_reason == uint.MaxValue)
+		{
+			vcclritReasonSet = 0;
+		}
+		else
+		{
+			vcclritReasonSet = 1;
+		}
+		if ((byte)vcclritReasonSet != 0)
+		{
+			return true;
+		}
+		int safe;
+		// Reasons 1 and 0 are process attach and detach. Managed code is refused while DllMain is
+		// handling either one, and allowed for any other reason.
+		if ((byte)((__native_dllmain_reason == 1) ? 1u : 0u) == 0 && (byte)((__native_dllmain_reason == 0) ? 1u : 0u) == 0)
+		{
+			safe = 1;
+		}
+		else
+		{
+			safe = 0;
+		}
+		return (byte)safe != 0;
+	}
+
+	internal unsafe static int KeepAliveCallback(void* cookie)
+	{
+		GC.KeepAlive(int.MaxValue);
+		return 0;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool NeedsInitialization()
+	{
+		int needed;
+		if ((ox() && !kg) || (oy() && !ki && __native_startup_state == 0))
+		{
+			needed = 1;
+		}
+		else
+		{
+			needed = 0;
+		}
+		return (byte)needed != 0;
+	}
+
+	internal static void ResetDomainInitialized()
+	{
+		domainInitialized = 0;
+	}
+
+	internal static void ResetDomainUnloaded()
+	{
+		domainUnloaded = 0;
+	}
+
+	internal static void ResetDefaultDomainFlag()
+	{
+		defaultDomainFlag = false;
+	}
+
+	internal static void ResetThirdProgressState()
+	{
+		thirdProgressState = default(Progress.State);
+	}
+
+	internal static void ResetSecondProgressState()
+	{
+		secondProgressState = default(Progress.State);
+	}
+
+	internal static void ResetFourthProgressState()
+	{
+		fourthProgressState = default(Progress.State);
+	}
+
+	internal static void ResetFirstProgressState()
+	{
+		firstProgressState = default(Progress.State);
+	}
+
+	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* support)
+	{
+		// This overwrites the load-failure message in support, so an error raised after this point
+		// is reported with this text.
+		SetStringRoot((cd*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		pa();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void RegisterUnloadEvents(LanguageSupport* support)
+	{
+		// This overwrites the load-failure message, so a failure while subscribing DomainUnload is
+		// reported with this text.
+		SetStringRoot((cd*)support, "The C++ module failed to load during registration for the unload events.\n");
+		su(DomainUnload);
+	}
+
+	internal static void RunAppExitCallback()
+	{
+		_app_exit_callback();
+	}
+
+	internal unsafe static int UninitializeNative(void* cookie)
+	{
+		// The exit callback runs first. The C runtime is shut down and its start-up state reset
+		// only while km is set, and km is cleared right after, so a second call does not run
+		// _cexit again.
+		_exit_callback();
+		kg = false;
+		if (km)
+		{
+			_cexit();
+			__native_startup_state = default(__enative_startup_state);
+			km = false;
+		}
+		ki = false;
+		return 0;
+	}
+
+	/// <summary>
+	/// The reliability contract and pre-preparation let this handler run during domain unload
+	/// without needing to compile it then.
+	/// </summary>
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[PrePrepareMethod]
+	internal static void DomainUnload(object source, EventArgs arguments)
+	{
+		// Interlocked.Exchange lets only the first unload event for this domain pass, so repeated
+		// or concurrent events run the exit callback and the decrement once. Nothing runs if the
+		// domain never finished initializing.
+		if (domainInitialized != 0 && Interlocked.Exchange(ref domainUnloaded, 1) == 0)
+		{
+			// This decrements the counter that LoadLanguageSupport increments. Only the call that
+			// takes it to zero runs pr, after the app exit callback.
+			bool lastDomain = Interlocked.Decrement(ref kj) == 0;
+			_app_exit_callback();
+			if (lastDomain)
+			{
+				pr();
+			}
+		}
+	}
+
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void CleanupOnLoadFailure(LanguageSupport* support, Exception innerException)
+	{
+		try
+		{
+			// This undoes the increment made in LoadLanguageSupport. The order matches
+			// DomainUnload: decrement, exit callback, then pr only for the call that reaches zero.
+			bool lastDomain = Interlocked.Decrement(ref kj) == 0;
+			RunAppExitCallback();
+			if (lastDomain)
+			{
+				pr();
+			}
+		}
+		catch (Exception cleanupException)
+		{
+			// A failure during cleanup is reported together with the load failure that caused it,
+			// so the first cause is kept.
+			st(innerException, cleanupException);
+		}
+		catch
+		{
+			st(innerException, null);
+		}
+	}
+
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void LoadLanguageSupport(LanguageSupport* support)
+	{
+		bool counted = false;
+		RuntimeHelpers.PrepareConstrainedRegions();
+		try
+		{
+			SetStringRoot((cd*)support, "The C++ module failed to load.\n");
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+			}
+			finally
+			{
+				// The increment and the flag set sit in the finally of an empty try inside a
+				// constrained region, so a thread abort cannot separate them. Because of this, the
+				// failure path decrements the counter only when this call actually incremented it.
+				Interlocked.Increment(ref kj);
+				counted = true;
+			}
+			po(support);
+		}
+		catch (Exception innerException)
+		{
+			// Cleanup runs only if the counter was raised. An exception from SetStringRoot, before
+			// the increment, must not decrement it.
+			if (counted)
+			{
+				CleanupOnLoadFailure(support, innerException);
+			}
+			// The message reported is whatever text the support block holds at the time of
+			// failure. Each stage overwrites it before it starts.
+			sr(GetStringRoot((cd*)support), innerException);
+		}
+		catch
+		{
+			if (counted)
+			{
+				CleanupOnLoadFailure(support, null);
+			}
+			sr(GetStringRoot((cd*)support), null);
+		}
+	}
+
+	/// <summary>
+	/// This allocates the message handle that every later SetStringRoot call on support needs.
+	/// FreeLanguageSupport releases it.
+	/// </summary>
+	internal unsafe static LanguageSupport* InitLanguageSupport(LanguageSupport* support)
+	{
+		InitStringRoot((cd*)support);
+		return support;
+	}
+
+	internal unsafe static void FreeLanguageSupport(LanguageSupport* support)
+	{
+		FreeStringRoot((cd*)support);
+	}
+
+	/// <summary>
+	/// Same handle rules as the other roots. This one holds the load-failure message read by
+	/// LoadLanguageSupport.
+	/// </summary>
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static cd* InitStringRoot(cd* root)
+	{
+		*(int*)root = (int)(nint)GCHandle.Alloc(null);
+		return root;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static void FreeStringRoot(cd* root)
+	{
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Free();
+		*(int*)root = 0;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static cd* SetStringRoot(cd* root, string t)
+	{
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		handle.Target = t;
+		return root;
+	}
+
+	internal unsafe static string GetStringRoot(cd* root)
+	{
+		nint pointer = new IntPtr(*(int*)root);
+		GCHandle handle = (GCHandle)pointer;
+		return (string)handle.Target;
+	}
+
+	internal unsafe static void RegisterAppDomainExit()
+	{
+		_atexit_m_appdomain(&qf);
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool EnsureInitialized()
+	{
+		// The check is read again after the attempt, so false means initialization did not take.
+		if (!qd())
+		{
+			qc();
+		}
+		return qd();
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static int _initatexit_m()
+	{
+		bool expected = true;
+		int result = 0;
+		if (EnsureInitialized() == expected)
+		{
+			// 128 bytes hold 32 four-byte function pointers, which matches the size of 32 set
+			// below.
+			IntPtr block = Marshal.AllocHGlobal(128);
+			// The start pointer is stored encoded. The end pointer copies the encoded value, so
+			// begin equals end means an empty list, and both must be decoded before use.
+			kt = (delegate*<void>*)_encode_pointer(block.ToPointer());
+			ku = kt;
+			ks = 32u;
+			result = 1;
+		}
+		// This returns 0 when initialization did not take, and then the list pointers stay unset.
+		return result;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static int _initatexit_app_domain()
+	{
+		bool expected = true;
+		if (EnsureInitialized() == expected)
+		{
+			// Same layout as _initatexit_m: 128 bytes, 32 slots, begin and end both encoded and
+			// equal while empty.
+			IntPtr block = Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(block.ToPointer());
+			__onexitend_app_domain = __onexitbegin_app_domain;
+			__exit_list_size_app_domain = 32u;
+		}
+		// This returns 1 in both branches.
+		return 1;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static ValueType GetDomainHandle(ch* slot)
+	{
+		// A zero slot means no handle was stored, and null is returned. Any other value is taken
+		// as a GCHandle and returned boxed.
+		uint handleValue = *(uint*)slot;
+		if (handleValue != 0)
+		{
+			nint pointer = new IntPtr(handleValue);
+			return (ValueType)GCHandle.FromIntPtr(pointer);
+		}
+		return null;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal static ModuleHandle GetThisModuleHandle()
+	{
+		return typeof(ThisModule).Module.ModuleHandle;
+	}
+
+	[System.Diagnostics.DebuggerStepThrough]
+	internal unsafe static delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
+	{
+		ModuleHandle moduleHandle = GetThisModuleHandle();
+		// The pointer argument carries a metadata token, not an address. It is resolved against
+		// this module and replaced by the method's entry point.
+		RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+		nint functionPointer = runtimeMethodHandle.GetFunctionPointer();
+		return (delegate*<void*>)functionPointer.ToPointer();
+	}
+}
