@@ -52,7 +52,7 @@ namespace NetZip
                     else if (string.IsNullOrEmpty(targetPackage))
                     {
                         targetPackage = AllStr[i].Trim('"');
-                        if (targetPackage.LastIndexOf(".") < targetPackage.Length - 5)
+                        if (targetPackage.LastIndexOf(".") < Math.Max(0, targetPackage.Length - 5))
                         {
                             targetPackage += ".zip";       //没写后缀 自动偷加
                         }
@@ -105,7 +105,7 @@ namespace NetZip
                     else if (string.IsNullOrEmpty(zipPackageName))
                     {
                         zipPackageName = AllStr[i].Trim('"');
-                        if (zipPackageName.LastIndexOf(".") < zipPackageName.Length - 5)
+                        if (zipPackageName.LastIndexOf(".") < Math.Max(0, zipPackageName.Length - 5))
                         {
                             zipPackageName += ".zip";
                         }
@@ -135,7 +135,7 @@ namespace NetZip
                     if (string.IsNullOrEmpty(zipPackageName))
                     {
                         zipPackageName = AllStr[i].Trim('"');
-                        if (zipPackageName.LastIndexOf(".") < zipPackageName.Length - 5)
+                        if (zipPackageName.LastIndexOf(".") < Math.Max(0, zipPackageName.Length - 5))
                         {
                             zipPackageName += ".zip";
                         }

@@ -1,0 +1,155 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The network modules as the host joins them: create, SetModuleBase, call by name.</summary>
+	public class NetModuleTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "netmodule-" + Guid.NewGuid().ToString("N"));
+		readonly NetModuleHost.Host host = new NetModuleHost.Host();
+		readonly object zip;
+
+		public NetModuleTests()
+		{
+			Directory.CreateDirectory(Path.Combine(dir, "src", "sub"));
+			File.WriteAllText(Path.Combine(dir, "src", "a.txt"), "alpha");
+			File.WriteAllText(Path.Combine(dir, "src", "sub", "ü-файл.txt"), "бета");
+			zip = host.Load(typeof(NetZip.UnicodeZipNetModule).Assembly);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
+		string P(string name) { return Path.Combine(dir, name); }
+
+		int Zip(string arg) { return host.Call(zip, "ZipUnicode", arg); }
+
+		[Fact]
+		public void ZipUnicode_PacksNamedFilesWithUnicodeNames()
+		{
+			Assert.Equal(0, Zip("-o -9 -source:" + P("src") + " " + P("package") + " a.txt sub/ü-файл.txt"));
+
+			using (var file = new ZipFile(P("package.zip")))
+			{
+				Assert.Equal(new[] { "a.txt", "sub/ü-файл.txt" }, file.Cast<ZipEntry>().Select(e => e.Name));
+				using (var reader = new StreamReader(file.GetInputStream(file.GetEntry("sub/ü-файл.txt"))))
+					Assert.Equal("бета", reader.ReadToEnd());
+			}
+		}
+
+		[Fact]
+		public void ZipUnicode_RefusesExistingPackageWithoutOverwriteAndMissingSource()
+		{
+			File.WriteAllText(P("old.zip"), "keep");
+			Assert.Equal(-1, Zip("-source:" + P("src") + " " + P("old.zip") + " a.txt"));
+			Assert.Equal("keep", File.ReadAllText(P("old.zip")));
+			Assert.Equal(-1, Zip("-source:" + P("missing") + " " + P("new.zip") + " a.txt"));
+			Assert.False(File.Exists(P("new.zip")));
+		}
+
+		[Fact]
+		public void UnzipUnicode_KeepsFoldersOrFlattensThem()
+		{
+			Zip("-source:" + P("src") + " " + P("package.zip") + " a.txt sub/ü-файл.txt");
+
+			Assert.Equal(0, host.Call(zip, "UnzipUnicode", "-dest:" + P("out") + " " + P("package.zip")));
+			Assert.Equal("бета", File.ReadAllText(Path.Combine(P("out"), "sub", "ü-файл.txt")));
+			Assert.Equal(0, host.Call(zip, "UnzipUnicode", "-e -dest:" + P("flat") + " " + P("package.zip")));
+			Assert.Equal(new[] { "a.txt", "ü-файл.txt" }, Directory.GetFiles(P("flat")).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+		}
+
+		[Fact]
+		public void UnzipUnicode_SkipsEntriesLeadingOutsideTheDestination()
+		{
+			using (var stream = new ZipOutputStream(File.Create(P("evil.zip"))))
+			{
+				foreach (string name in new[] { "../escaped.txt", "inside.txt" })
+				{
+					stream.PutNextEntry(new ZipEntry(name));
+					stream.Write(Encoding.UTF8.GetBytes(name), 0, name.Length);
+				}
+			}
+
+			using (var file = new ZipFile(P("evil.zip")))
+				Assert.Equal("../escaped.txt", file[0].Name);
+			Assert.Equal(0, host.Call(zip, "UnzipUnicode", "-dest:" + P("out") + " " + P("evil.zip")));
+			Assert.True(File.Exists(Path.Combine(P("out"), "inside.txt")));
+			Assert.False(File.Exists(P("escaped.txt")));
+		}
+
+		[Fact]
+		public void ZipListFilesUnicode_FillsTheHostMap()
+		{
+			Zip("-source:" + P("src") + " " + P("package.zip") + " a.txt sub/ü-файл.txt");
+			host.Variables["$LIST"] = "files";
+
+			Assert.Equal(0, host.Call(zip, "ZipListFilesUnicode", P("package.zip") + " $LIST"));
+			Assert.Equal("a.txt", host.Maps["files"]["a.txt"]);
+			Assert.Equal(Path.Combine("sub", "ü-файл.txt"), host.Maps["files"]["ü-файл.txt"]);
+		}
+
+		[Fact]
+		public void ZipListFilesUnicode_LogsAnEmptyMapName()
+		{
+			Zip("-source:" + P("src") + " " + P("package.zip") + " a.txt");
+			var errors = new StringWriter();
+			TextWriter stderr = Console.Error;
+			Console.SetError(errors);
+			try
+			{
+				Assert.Equal(-1, host.Call(zip, "ZipListFilesUnicode", P("package.zip")));
+			}
+			finally
+			{
+				Console.SetError(stderr);
+			}
+			Assert.Contains("mapname is empty", errors.ToString());
+			Assert.Empty(host.Maps);
+		}
+
+		[Fact]
+		public void DotNetRead_ShowsSubstitutedCaptionTextAndIcon()
+		{
+			object box = host.Load(typeof(DWFMarkup.NetMessageBox).Assembly);
+			host.Variables["$COMPASS_Headline_0"] = "Headline";
+			host.Variables["#greeting"] = "first@(\\n)second";
+
+			Assert.Equal(new object[] { "Headline", "first\nsecond", SystemIcons.Warning }, ShowAndClose(box, "greeting ICON_WARNING"));
+			Assert.Equal(new object[] { "Headline", "plain", SystemIcons.Information }, ShowAndClose(box, "plain"));
+		}
+
+		/// <summary>Runs DotNetRead on its own thread, reads the message box it shows and closes it.</summary>
+		object[] ShowAndClose(object box, string arg)
+		{
+			int result = int.MinValue;
+			var thread = new Thread(() => result = host.Call(box, "DotNetRead", arg)) { IsBackground = true };
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Form form = null;
+			for (int i = 0; i < 200 && form == null; i++)
+			{
+				Thread.Sleep(50);
+				form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+			}
+			Assert.NotNull(form);
+			FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+			FieldInfo icon = form.GetType().GetField("icon_image", BindingFlags.Instance | BindingFlags.NonPublic);
+			var seen = (object[])form.Invoke((Func<object[]>)(() => new[] { form.Text, text.GetValue(form), icon.GetValue(form) }));
+			form.Invoke((Action)form.Close);
+			Assert.True(thread.Join(10000));
+			Assert.Equal(0, result);
+			return seen;
+		}
+	}
+}
