@@ -2,10 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
-using System.Threading;
-using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
@@ -125,31 +122,8 @@ namespace Tests
 			host.Variables["$COMPASS_Headline_0"] = "Headline";
 			host.Variables["#greeting"] = "first@(\\n)second";
 
-			Assert.Equal(new object[] { "Headline", "first\nsecond", SystemIcons.Warning }, ShowAndClose(box, "greeting ICON_WARNING"));
-			Assert.Equal(new object[] { "Headline", "plain", SystemIcons.Information }, ShowAndClose(box, "plain"));
-		}
-
-		/// <summary>Runs DotNetRead on its own thread, reads the message box it shows and closes it.</summary>
-		object[] ShowAndClose(object box, string arg)
-		{
-			int result = int.MinValue;
-			var thread = new Thread(() => result = host.Call(box, "DotNetRead", arg)) { IsBackground = true };
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			Form form = null;
-			for (int i = 0; i < 200 && form == null; i++)
-			{
-				Thread.Sleep(50);
-				form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-			}
-			Assert.NotNull(form);
-			FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-			FieldInfo icon = form.GetType().GetField("icon_image", BindingFlags.Instance | BindingFlags.NonPublic);
-			var seen = (object[])form.Invoke((Func<object[]>)(() => new[] { form.Text, text.GetValue(form), icon.GetValue(form) }));
-			form.Invoke((Action)form.Close);
-			Assert.True(thread.Join(10000));
-			Assert.Equal(0, result);
-			return seen;
+			Assert.Equal(new object[] { "Headline", "first\nsecond", SystemIcons.Warning }, MessageBoxes.ShowAndClose(() => Assert.Equal(0, host.Call(box, "DotNetRead", "greeting ICON_WARNING"))));
+			Assert.Equal(new object[] { "Headline", "plain", SystemIcons.Information }, MessageBoxes.ShowAndClose(() => Assert.Equal(0, host.Call(box, "DotNetRead", "plain"))));
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 
-using DWFGenerator.DWFLibrary.ACADUtils;
 
 namespace DWFGenerator.DWFLibrary.Utils
 {
