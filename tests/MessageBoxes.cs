@@ -9,8 +9,16 @@ namespace Tests
 {
 	static class MessageBoxes
 	{
+		static readonly object oneAtATime = new object();
+
 		/// <summary>Runs show on its own thread, reads the message box it opens (caption, text, icon) and closes it.</summary>
 		public static object[] ShowAndClose(Action show)
+		{
+			lock (oneAtATime)
+				return ShowAndCloseAlone(show);
+		}
+
+		static object[] ShowAndCloseAlone(Action show)
 		{
 			Exception failure = null;
 			var thread = new Thread(() => { try { show(); } catch (Exception e) { failure = e; } }) { IsBackground = true };
