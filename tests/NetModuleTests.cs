@@ -35,11 +35,12 @@ namespace Tests
 		[Fact]
 		public void ZipUnicode_PacksNamedFilesWithUnicodeNames()
 		{
-			Assert.Equal(0, Zip("-o -9 -source:" + P("src") + " " + P("package") + " a.txt sub/ü-файл.txt"));
+			File.WriteAllText(Path.Combine(dir, "src", "O'Brien.txt"), "gamma");
+			Assert.Equal(0, Zip("-o -9 -source:" + P("src") + " " + P("package") + " a.txt O'Brien.txt sub/ü-файл.txt"));
 
 			using (var file = new ZipFile(P("package.zip")))
 			{
-				Assert.Equal(new[] { "a.txt", "sub/ü-файл.txt" }, file.Cast<ZipEntry>().Select(e => e.Name));
+				Assert.Equal(new[] { "a.txt", "O'Brien.txt", "sub/ü-файл.txt" }, file.Cast<ZipEntry>().Select(e => e.Name));
 				using (var reader = new StreamReader(file.GetInputStream(file.GetEntry("sub/ü-файл.txt"))))
 					Assert.Equal("бета", reader.ReadToEnd());
 			}
@@ -88,12 +89,22 @@ namespace Tests
 		[Fact]
 		public void ZipListFilesUnicode_FillsTheHostMap()
 		{
-			Zip("-source:" + P("src") + " " + P("package.zip") + " a.txt sub/ü-файл.txt");
+			File.WriteAllText(Path.Combine(dir, "src", "sub", "a.txt"), "nested");
+			Zip("-source:" + P("src") + " " + P("package.zip") + " sub/a.txt a.txt sub/ü-файл.txt");
 			host.Variables["$LIST"] = "files";
 
 			Assert.Equal(0, host.Call(zip, "ZipListFilesUnicode", P("package.zip") + " $LIST"));
 			Assert.Equal("a.txt", host.Maps["files"]["a.txt"]);
+			Assert.Equal(Path.Combine("sub", "a.txt"), host.Maps["files"][Path.Combine("sub", "a.txt")]);
 			Assert.Equal(Path.Combine("sub", "ü-файл.txt"), host.Maps["files"]["ü-файл.txt"]);
+
+			using (var stream = new ZipOutputStream(File.Create(P("folders.zip"))))
+			{
+				stream.PutNextEntry(new ZipEntry("one/"));
+				stream.PutNextEntry(new ZipEntry("two/"));
+			}
+			Assert.Equal(0, host.Call(zip, "ZipListFilesUnicode", P("folders.zip") + " $LIST"));
+			Assert.Equal("two", host.Maps["files"]["two"]);
 		}
 
 		[Fact]

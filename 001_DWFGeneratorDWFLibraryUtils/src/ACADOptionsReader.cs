@@ -617,14 +617,15 @@ namespace DWFGenerator.DWFLibrary.Utils
 
             try
             {
-                FileStream fileStream = new FileStream(strFileName, FileMode.Open);                
-                XmlSerializer xmlSerializer = new XmlSerializer(typeof(PublishOptions));
-                XmlReaderSettings readerSettings = new XmlReaderSettings();
-                readerSettings.DtdProcessing = DtdProcessing.Ignore;
-                readerSettings.XmlResolver = null;
-                XmlReader xmlReader = XmlReader.Create(fileStream, readerSettings);
-                m_PublishOptions = xmlSerializer.Deserialize(xmlReader) as PublishOptions;
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(strFileName, FileMode.Open))
+                {
+                    XmlSerializer xmlSerializer = new XmlSerializer(typeof(PublishOptions));
+                    XmlReaderSettings readerSettings = new XmlReaderSettings();
+                    readerSettings.DtdProcessing = DtdProcessing.Ignore;
+                    readerSettings.XmlResolver = null;
+                    XmlReader xmlReader = XmlReader.Create(fileStream, readerSettings);
+                    m_PublishOptions = xmlSerializer.Deserialize(xmlReader) as PublishOptions;
+                }
                 bFlag = true;
             }
             catch (Exception)

@@ -16,9 +16,9 @@ namespace DWFMarkup
 		public int DotNetRead(string arg)
 		{
 			char cDelimiter = ' ';
-            string strArguments = arg.TrimStart();
+            string strArguments = arg.Trim();
 
-            string[] strArray = strArguments.Split(cDelimiter);
+            string[] strArray = strArguments.Split(new char[] { cDelimiter }, 2);
 
 			string strMsgCaption = string.Empty;
             int iRes = Substitute("$COMPASS_Headline_0", ref strMsgCaption);

@@ -190,8 +190,9 @@ namespace NetZip
                         str = string.Format("{0} {1}", str, AllStr[i]);
                     } while (!AllStr[i].Contains("\""));
                 }
-                else if (str.Contains("'")
-                    && str.IndexOf("'") == str.LastIndexOf("'"))
+                else if (str.StartsWith("'")
+                    && str.IndexOf("'") == str.LastIndexOf("'")
+                    && Array.FindIndex(AllStr, i + 1, s => s.Contains("'")) > i)
                 {
                     do
                     {
@@ -364,6 +365,18 @@ namespace NetZip
                     string fileDirectory = Path.GetDirectoryName(entry.Name);
                     string fileName = Path.GetFileName(entry.Name);
                     fileDirectory = Path.Combine(fileDirectory, fileName);
+                    if (list.ContainsKey(fileName))
+                    {
+                        if (fileName == fileDirectory)
+                        {
+                            list.Add(list[fileName], list[fileName]);   //顶层文件用文件名作键 先列出的同名文件改用包内路径
+                            list.Remove(fileName);
+                        }
+                        else
+                        {
+                            fileName = fileDirectory;               //同名已列出 用包内路径作键
+                        }
+                    }
                     list.Add(fileName, fileDirectory);
                 }
             }

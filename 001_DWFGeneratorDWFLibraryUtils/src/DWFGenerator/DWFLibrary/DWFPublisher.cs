@@ -564,7 +564,7 @@ namespace DWFGenerator.DWFLibrary
 		{
 			string strVisualizationFileName = strDestFileName;
 			int iPos = strDestFileName.LastIndexOf('.');
-			if(-1 != iPos)
+			if(iPos > strDestFileName.LastIndexOfAny(new char[] {'\\', '/'}))
 			{
 				strVisualizationFileName = strDestFileName.Substring(0, iPos + 1);
 				strVisualizationFileName = strVisualizationFileName.Insert(strVisualizationFileName.LastIndexOf('.')+1, m_strFileType);
