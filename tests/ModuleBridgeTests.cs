@@ -136,18 +136,18 @@ namespace Tests
 		public void StartUp_FollowsTheProcessNativeAndDomainState()
 		{
 			Assert.True(Module1.NeedsInitialization());
-			Module1.kg = true;
+			Module1.perProcessInitialized = true;
 			Assert.False(Module1.NeedsInitialization());
 			Module1.__native_dllmain_reason = 2;
 			Assert.True(Module1.NeedsInitialization());
 			Module1.__native_dllmain_reason = uint.MaxValue;
-			Module1.kg = false;
+			Module1.perProcessInitialized = false;
 
 			Module1.domainInitialized = 1;
 			Module1.firstProgressState = Progress.State.Completed;
-			Assert.True(Module1.qd());
-			Module1.qf();
-			Assert.False(Module1.qd());
+			Assert.True(Module1.IsDomainInitialized());
+			Module1.ResetDomainState();
+			Assert.False(Module1.IsDomainInitialized());
 			Assert.Equal(Progress.State.NotStarted, Module1.firstProgressState);
 		}
 	}

@@ -8,33 +8,33 @@ using e;
 
 internal partial class Module1
 {
-	/// <summary>Process-wide start-up ran (kg); native start-up is done (ki), and was done here (km).</summary>
-	internal static bool kg;
-	internal static bool ki;
-	internal static bool km;
+	/// <summary>Process-wide start-up ran; native start-up is done, and was done here.</summary>
+	internal static bool perProcessInitialized;
+	internal static bool nativeInitialized;
+	internal static bool nativeInitializedHere;
 	/// <summary>How many app domains have loaded the module.</summary>
-	internal static int kj;
+	internal static int domainCount;
 	/// <summary>The process exit list: its capacity, and its begin and end, both stored encoded.</summary>
-	internal static uint ks;
-	internal static unsafe delegate*<void>* kt;
-	internal static unsafe delegate*<void>* ku;
+	internal static uint __exit_list_size;
+	internal static unsafe delegate*<void>* __onexitbegin_m;
+	internal static unsafe delegate*<void>* __onexitend_m;
 	/// <summary>The reasons the native half recorded for its entry points; uint.MaxValue until recorded.</summary>
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
 	internal static __enative_startup_state __native_startup_state;
 
-	/// <summary>The module wrappers that nk accepted, and the functions my found, by key.</summary>
+	/// <summary>The module wrappers that RegisterModule accepted, and the functions CallModuleFunction found, by key.</summary>
 	private static readonly List<IntPtr> loadedModules = new List<IntPtr>();
 	private static readonly Dictionary<string, KeyValuePair<IntPtr, MethodInfo>> moduleFunctions = new Dictionary<string, KeyValuePair<IntPtr, MethodInfo>>();
 
 	/// <summary>Whether the module's start-up has run in this domain.</summary>
-	internal static bool qd()
+	internal static bool IsDomainInitialized()
 	{
 		return domainInitialized != 0;
 	}
 
 	/// <summary>Runs the module's start-up in this domain.</summary>
-	internal static unsafe void qc()
+	internal static unsafe void InitializeThisDomain()
 	{
 		LanguageSupport support;
 		InitLanguageSupport(&support);
@@ -52,7 +52,7 @@ internal partial class Module1
 	/// The load stages. The domain counts as initialized first, so that the exit lists made below
 	/// find it so; each stage sets its failure message before it starts.
 	/// </summary>
-	internal static unsafe void po(LanguageSupport* support)
+	internal static unsafe void RunLoadStages(LanguageSupport* support)
 	{
 		SetStringRoot((cd*)support, "The C++ module failed to load during appdomain initialization.\n");
 		firstProgressState = Progress.State.Started;
@@ -76,13 +76,13 @@ internal partial class Module1
 	}
 
 	/// <summary>The process-wide start-up, run once by the first domain that needs it.</summary>
-	internal static void pa()
+	internal static void InitializePerProcess()
 	{
-		if (ox() && !kg)
+		if (NeedsProcessExitList() && !perProcessInitialized)
 		{
-			kg = _initatexit_m() == 1;
+			perProcessInitialized = _initatexit_m() == 1;
 		}
-		if (oy() && !ki)
+		if (HasNative() && !nativeInitialized)
 		{
 			// The native half may have run its own start-up already; only one begun here is undone
 			// by UninitializeNative.
@@ -91,32 +91,32 @@ internal partial class Module1
 				__native_startup_state = __enative_startup_state.__initializing;
 				__security_init_cookie();
 				__native_startup_state = __enative_startup_state.__initialized;
-				km = true;
+				nativeInitializedHere = true;
 			}
-			ki = true;
+			nativeInitialized = true;
 		}
 	}
 
 	/// <summary>The teardown that the last domain to unload runs.</summary>
-	internal static unsafe void pr()
+	internal static unsafe void UninitializePerProcess()
 	{
 		UninitializeNative(null);
 	}
 
 	/// <summary>Whether the process-wide start-up is still to make the process exit list.</summary>
-	internal static bool ox()
+	internal static bool NeedsProcessExitList()
 	{
-		return ks == 0;
+		return __exit_list_size == 0;
 	}
 
 	/// <summary>Whether the module has a native half, which records its DllMain reason.</summary>
-	internal static bool oy()
+	internal static bool HasNative()
 	{
 		return __native_dllmain_reason != uint.MaxValue;
 	}
 
 	/// <summary>The domain's own clean-up, run from its exit list.</summary>
-	internal static void qf()
+	internal static void ResetDomainState()
 	{
 		ResetDomainInitialized();
 		ResetDomainUnloaded();
@@ -155,7 +155,7 @@ internal partial class Module1
 
 	internal static unsafe void _exit_callback()
 	{
-		RunExitList(ref kt, ref ku, ref ks);
+		RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
 	}
 
 	/// <summary>Runs an exit list last-in first-out, then frees it and leaves it unset.</summary>
@@ -177,8 +177,8 @@ internal partial class Module1
 		Marshal.FreeHGlobal((IntPtr)begin);
 	}
 
-	/// <summary>1 when the wrapper's Type root holds a module class ([PSPClass]), which my then calls; 0 otherwise.</summary>
-	internal static unsafe int nk(CNetAssemblyWrapper* wrapper)
+	/// <summary>1 when the wrapper's Type root holds a module class ([PSPClass]), which CallModuleFunction then calls; 0 otherwise.</summary>
+	internal static unsafe int RegisterModule(CNetAssemblyWrapper* wrapper)
 	{
 		Type type = GetTypeRoot(&wrapper->m_type);
 		if (type == null || !type.IsDefined(typeof(PSPClassAttribute), false))
@@ -192,8 +192,8 @@ internal partial class Module1
 		return 1;
 	}
 
-	/// <summary>The wrapper's destructor: its roots are freed and my forgets it.</summary>
-	internal static unsafe void ne(CNetAssemblyWrapper* wrapper)
+	/// <summary>The wrapper's destructor: its roots are freed and CallModuleFunction forgets it.</summary>
+	internal static unsafe void DestroyNetAssemblyWrapper(CNetAssemblyWrapper* wrapper)
 	{
 		loadedModules.Remove((IntPtr)wrapper);
 		foreach (KeyValuePair<string, KeyValuePair<IntPtr, MethodInfo>> function in new List<KeyValuePair<string, KeyValuePair<IntPtr, MethodInfo>>>(moduleFunctions))
@@ -212,7 +212,7 @@ internal partial class Module1
 	/// Calls the public method named functionName with args.Length parameters on the first loaded
 	/// module that has one, found once and kept under key; -1 when no module has it.
 	/// </summary>
-	internal static unsafe int my(object[] args, string functionName, string key)
+	internal static unsafe int CallModuleFunction(object[] args, string functionName, string key)
 	{
 		KeyValuePair<IntPtr, MethodInfo> function;
 		if (!moduleFunctions.TryGetValue(key, out function))

@@ -692,7 +692,7 @@ internal partial class Module1
 		// The evaluation context is always the first element, and the arguments follow in order,
 		// each wrapped.
 		args = new object[1] { new CEVAL_CTXWrapper(ev) };
-		result = my(args, functionName, key);
+		result = CallModuleFunction(args, functionName, key);
 		return result;
 	}
 
@@ -710,7 +710,7 @@ internal partial class Module1
 			new CEVAL_CTXWrapper(ev),
 			new CARGWrapper(arg1)
 		};
-		result = my(args, functionName, key);
+		result = CallModuleFunction(args, functionName, key);
 		return result;
 	}
 
@@ -729,7 +729,7 @@ internal partial class Module1
 			new CARGWrapper(arg1),
 			new CARGWrapper(arg2)
 		};
-		result = my(args, functionName, key);
+		result = CallModuleFunction(args, functionName, key);
 		return result;
 	}
 
@@ -749,18 +749,18 @@ internal partial class Module1
 			new CARGWrapper(arg2),
 			new CARGWrapper(arg3)
 		};
-		result = my(args, functionName, key);
+		result = CallModuleFunction(args, functionName, key);
 		return result;
 	}
 
 	/// <summary>
-	/// This returns -1 if nk does not report 1. Otherwise it returns 1 on success, 1000 if a type
-	/// fails to load, and 1001 for any other failure.
+	/// This returns -1 if RegisterModule does not report 1. Otherwise it returns 1 on success, 1000
+	/// if a type fails to load, and 1001 for any other failure.
 	/// </summary>
 	internal unsafe static int CreateModuleInstance(CNetAssemblyWrapper* wrapper)
 	{
 		int status = -1;
-		status = nk(wrapper);
+		status = RegisterModule(wrapper);
 		int result;
 		if (status != 1)
 		{
@@ -828,7 +828,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* DeleteNetAssemblyWrapper(CNetAssemblyWrapper* wrapper, uint flags)
 	{
-		ne(wrapper);
+		DestroyNetAssemblyWrapper(wrapper);
 		if ((flags & 1) != 0)
 		{
 			delete(wrapper);
@@ -1073,7 +1073,7 @@ internal partial class Module1
 	internal static bool NeedsInitialization()
 	{
 		int needed;
-		if ((ox() && !kg) || (oy() && !ki && __native_startup_state == 0))
+		if ((NeedsProcessExitList() && !perProcessInitialized) || (HasNative() && !nativeInitialized && __native_startup_state == 0))
 		{
 			needed = 1;
 		}
@@ -1124,7 +1124,7 @@ internal partial class Module1
 		// This overwrites the load-failure message in support, so an error raised after this point
 		// is reported with this text.
 		SetStringRoot((cd*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		pa();
+		InitializePerProcess();
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -1144,17 +1144,17 @@ internal partial class Module1
 	internal unsafe static int UninitializeNative(void* cookie)
 	{
 		// The exit callback runs first. The C runtime is shut down and its start-up state reset
-		// only while km is set, and km is cleared right after, so a second call does not run
-		// _cexit again.
+		// only while nativeInitializedHere is set, and that flag is cleared right after, so a
+		// second call does not run _cexit again.
 		_exit_callback();
-		kg = false;
-		if (km)
+		perProcessInitialized = false;
+		if (nativeInitializedHere)
 		{
 			_cexit();
 			__native_startup_state = default(__enative_startup_state);
-			km = false;
+			nativeInitializedHere = false;
 		}
-		ki = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
@@ -1172,12 +1172,12 @@ internal partial class Module1
 		if (domainInitialized != 0 && Interlocked.Exchange(ref domainUnloaded, 1) == 0)
 		{
 			// This decrements the counter that LoadLanguageSupport increments. Only the call that
-			// takes it to zero runs pr, after the app exit callback.
-			bool lastDomain = Interlocked.Decrement(ref kj) == 0;
+			// takes it to zero runs UninitializePerProcess, after the app exit callback.
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			_app_exit_callback();
 			if (lastDomain)
 			{
-				pr();
+				UninitializePerProcess();
 			}
 		}
 	}
@@ -1189,12 +1189,13 @@ internal partial class Module1
 		try
 		{
 			// This undoes the increment made in LoadLanguageSupport. The order matches
-			// DomainUnload: decrement, exit callback, then pr only for the call that reaches zero.
-			bool lastDomain = Interlocked.Decrement(ref kj) == 0;
+			// DomainUnload: decrement, exit callback, then UninitializePerProcess only for the call
+			// that reaches zero.
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if (lastDomain)
 			{
-				pr();
+				UninitializePerProcess();
 			}
 		}
 		catch (Exception cleanupException)
@@ -1227,10 +1228,10 @@ internal partial class Module1
 				// The increment and the flag set sit in the finally of an empty try inside a
 				// constrained region, so a thread abort cannot separate them. Because of this, the
 				// failure path decrements the counter only when this call actually incremented it.
-				Interlocked.Increment(ref kj);
+				Interlocked.Increment(ref domainCount);
 				counted = true;
 			}
-			po(support);
+			RunLoadStages(support);
 		}
 		catch (Exception innerException)
 		{
@@ -1307,7 +1308,7 @@ internal partial class Module1
 
 	internal unsafe static void RegisterAppDomainExit()
 	{
-		_atexit_m_appdomain(&qf);
+		_atexit_m_appdomain(&ResetDomainState);
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -1315,11 +1316,11 @@ internal partial class Module1
 	internal static bool EnsureInitialized()
 	{
 		// The check is read again after the attempt, so false means initialization did not take.
-		if (!qd())
+		if (!IsDomainInitialized())
 		{
-			qc();
+			InitializeThisDomain();
 		}
-		return qd();
+		return IsDomainInitialized();
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -1334,9 +1335,9 @@ internal partial class Module1
 			IntPtr block = Marshal.AllocHGlobal(128);
 			// The start pointer is stored encoded. The end pointer copies the encoded value, so
 			// begin equals end means an empty list, and both must be decoded before use.
-			kt = (delegate*<void>*)_encode_pointer(block.ToPointer());
-			ku = kt;
-			ks = 32u;
+			__onexitbegin_m = (delegate*<void>*)_encode_pointer(block.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			result = 1;
 		}
 		// This returns 0 when initialization did not take, and then the list pointers stay unset.
