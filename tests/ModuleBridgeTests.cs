@@ -113,7 +113,7 @@ namespace Tests
 		[Fact]
 		public void Helpers_KeepTheLayoutsTheNativeHalfReads()
 		{
-			e.ba copy;
+			TypeRoot copy;
 			Module1.SetTypeRoot(&wrapper->m_type, typeof(string));
 			Module1.InitTypeRoot(&copy, &wrapper->m_type);
 			Module1.FreeTypeRoot(&wrapper->m_type);

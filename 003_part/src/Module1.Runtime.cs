@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using EltaVel;
-using e;
 
 internal partial class Module1
 {
@@ -54,7 +53,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void RunLoadStages(LanguageSupport* support)
 	{
-		SetStringRoot((cd*)support, "The C++ module failed to load during appdomain initialization.\n");
+		SetStringRoot((StringRoot*)support, "The C++ module failed to load during appdomain initialization.\n");
 		firstProgressState = Progress.State.Started;
 		domainInitialized = 1;
 		defaultDomainFlag = AppDomain.CurrentDomain.IsDefaultAppDomain();
@@ -65,7 +64,7 @@ internal partial class Module1
 			InitializeDefaultAppDomain(support);
 			secondProgressState = Progress.State.Completed;
 		}
-		SetStringRoot((cd*)support, "The C++ module failed to load during registration of the appdomain exit list.\n");
+		SetStringRoot((StringRoot*)support, "The C++ module failed to load during registration of the appdomain exit list.\n");
 		thirdProgressState = Progress.State.Started;
 		_initatexit_app_domain();
 		RegisterAppDomainExit();

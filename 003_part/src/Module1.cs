@@ -34,7 +34,7 @@ internal partial class Module1
 	[FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
 	[FixedAddressValueType]
-	internal static ch domainHandleSlot;
+	internal static HandleSlot domainHandleSlot;
 	[FixedAddressValueType]
 	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
 	[FixedAddressValueType]
@@ -46,53 +46,53 @@ internal partial class Module1
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern char* qp(bb* p0);
+	public unsafe static extern char* qp(CSimpleStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern char* qq(bb* p0);
+	public unsafe static extern char* qq(CSimpleStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern int qr(bb* p0);
+	public unsafe static extern int qr(CSimpleStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool qs(bb* p0);
+	public unsafe static extern bool qs(CSimpleStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern aw* qt(aw* p0);
+	public unsafe static extern CStringT* qt(CStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern aw* qt(aw* p0, aw* p1);
+	public unsafe static extern CStringT* qt(CStringT* p0, CStringT* p1);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern aw* qt(aw* p0, char* p1);
+	public unsafe static extern CStringT* qt(CStringT* p0, char* p1);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern void qu(aw* p0);
+	public unsafe static extern void qu(CStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern aw* qv(aw* p0, aw* p1);
+	public unsafe static extern CStringT* qv(CStringT* p0, CStringT* p1);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern aw* qv(aw* p0, char* p1);
+	public unsafe static extern CStringT* qv(CStringT* p0, char* p1);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -122,12 +122,12 @@ internal partial class Module1
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern bb* ra(bb* p0, IAtlStringMgr* p1);
+	public unsafe static extern CSimpleStringT* ra(CSimpleStringT* p0, IAtlStringMgr* p1);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern void rb(bb* p0);
+	public unsafe static extern void rb(CSimpleStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -137,17 +137,17 @@ internal partial class Module1
 	[DllImport("__Internal", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern void rd(bb* p0, char* p1, int p2, char* p3, int p4);
+	public unsafe static extern void rd(CSimpleStringT* p0, char* p1, int p2, char* p3, int p4);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern aw* qt(aw* p0, IAtlStringMgr* p1);
+	public unsafe static extern CStringT* qt(CStringT* p0, IAtlStringMgr* p1);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern IAtlStringMgr* re(aw* p0);
+	public unsafe static extern IAtlStringMgr* re(CStringT* p0);
 
 	[DllImport("__Internal", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -253,11 +253,11 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	public unsafe static extern int rm(CModuleNetBase* p0, aw* p1, aw* p2);
+	public unsafe static extern int rm(CModuleNetBase* p0, CStringT* p1, CStringT* p2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	public unsafe static extern int rn(CModuleNetBase* p0, aw* p1, aw* p2);
+	public unsafe static extern int rn(CModuleNetBase* p0, CStringT* p1, CStringT* p2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -775,7 +775,7 @@ internal partial class Module1
 					// The Type held at offset 4 of the wrapper is instantiated, and the instance
 					// goes into the object root at offset 8. Activator.CreateInstance needs a
 					// public parameterless constructor, and a missing one ends in 1001.
-					SetObjectRoot((bd*)((nint)wrapper + 8), Activator.CreateInstance(GetTypeRoot((ba*)((nint)wrapper + 4))));
+					SetObjectRoot((ObjectRoot*)((nint)wrapper + 8), Activator.CreateInstance(GetTypeRoot((TypeRoot*)((nint)wrapper + 4))));
 				}
 			}
 			catch (TypeLoadException)
@@ -808,7 +808,7 @@ internal partial class Module1
 		{
 			// An exception thrown inside SetModuleBase arrives wrapped in
 			// TargetInvocationException, so it yields 1001, not 1000.
-			GetTypeRootMember((ba*)((nint)assemblyWrapper + 4)).InvokeMember("SetModuleBase", BindingFlags.InvokeMethod, null, GetObjectRoot((bd*)((nint)assemblyWrapper + 8)), args);
+			GetTypeRootMember((TypeRoot*)((nint)assemblyWrapper + 4)).InvokeMember("SetModuleBase", BindingFlags.InvokeMethod, null, GetObjectRoot((ObjectRoot*)((nint)assemblyWrapper + 8)), args);
 			result = 1;
 		}
 		catch (MissingMethodException)
@@ -852,11 +852,11 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static aw* GetModuleNetName(CModuleNet* module)
+	internal unsafe static CStringT* GetModuleNetName(CModuleNet* module)
 	{
 		// The module name object sits at byte offset 8 of the module. The returned pointer aliases
 		// it and is not a copy.
-		aw* result = (aw*)((nint)module + 8);
+		CStringT* result = (CStringT*)((nint)module + 8);
 		return result;
 	}
 
@@ -878,14 +878,14 @@ internal partial class Module1
 	/// and Get and Set are valid only between Init and Free.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static bc* InitAssemblyRoot(bc* root)
+	internal unsafe static AssemblyRoot* InitAssemblyRoot(AssemblyRoot* root)
 	{
 		*(int*)root = (int)(nint)GCHandle.Alloc(null);
 		return root;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static void FreeAssemblyRoot(bc* root)
+	internal unsafe static void FreeAssemblyRoot(AssemblyRoot* root)
 	{
 		// Free releases the handle and zeroes the slot. The slot then no longer names a handle, so
 		// Get or Set after this fails.
@@ -896,9 +896,9 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static bc* SetAssemblyRoot(bc* root, Assembly t)
+	internal unsafe static AssemblyRoot* SetAssemblyRoot(AssemblyRoot* root, Assembly t)
 	{
-		bc* result;
+		AssemblyRoot* result;
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
 		handle.Target = t;
@@ -906,7 +906,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static Assembly GetAssemblyRoot(bc* root)
+	internal unsafe static Assembly GetAssemblyRoot(AssemblyRoot* root)
 	{
 		Assembly result;
 		nint pointer = new IntPtr(*(int*)root);
@@ -916,7 +916,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static ba* InitTypeRoot(ba* root)
+	internal unsafe static TypeRoot* InitTypeRoot(TypeRoot* root)
 	{
 		*(int*)root = (int)(nint)GCHandle.Alloc(null);
 		return root;
@@ -927,7 +927,7 @@ internal partial class Module1
 	/// root then frees only its own handle, and freeing one leaves the other valid.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static ba* InitTypeRoot(ba* root, ba* r)
+	internal unsafe static TypeRoot* InitTypeRoot(TypeRoot* root, TypeRoot* r)
 	{
 		nint pointer = new IntPtr(*(int*)r);
 		nint copy;
@@ -939,7 +939,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static void FreeTypeRoot(ba* root)
+	internal unsafe static void FreeTypeRoot(TypeRoot* root)
 	{
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
@@ -948,9 +948,9 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static ba* SetTypeRoot(ba* root, Type t)
+	internal unsafe static TypeRoot* SetTypeRoot(TypeRoot* root, Type t)
 	{
-		ba* result;
+		TypeRoot* result;
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
 		handle.Target = t;
@@ -958,7 +958,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static Type GetTypeRoot(ba* root)
+	internal unsafe static Type GetTypeRoot(TypeRoot* root)
 	{
 		Type result;
 		nint pointer = new IntPtr(*(int*)root);
@@ -967,7 +967,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static Type GetTypeRootMember(ba* root)
+	internal unsafe static Type GetTypeRootMember(TypeRoot* root)
 	{
 		Type result;
 		nint pointer = new IntPtr(*(int*)root);
@@ -977,14 +977,14 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static bd* InitObjectRoot(bd* root)
+	internal unsafe static ObjectRoot* InitObjectRoot(ObjectRoot* root)
 	{
 		*(int*)root = (int)(nint)GCHandle.Alloc(null);
 		return root;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static void FreeObjectRoot(bd* root)
+	internal unsafe static void FreeObjectRoot(ObjectRoot* root)
 	{
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
@@ -993,9 +993,9 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static bd* SetObjectRoot(bd* root, object t)
+	internal unsafe static ObjectRoot* SetObjectRoot(ObjectRoot* root, object t)
 	{
-		bd* result;
+		ObjectRoot* result;
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
 		handle.Target = t;
@@ -1003,7 +1003,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static object GetObjectRoot(bd* root)
+	internal unsafe static object GetObjectRoot(ObjectRoot* root)
 	{
 		object result;
 		nint pointer = new IntPtr(*(int*)root);
@@ -1123,7 +1123,7 @@ internal partial class Module1
 	{
 		// This overwrites the load-failure message in support, so an error raised after this point
 		// is reported with this text.
-		SetStringRoot((cd*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetStringRoot((StringRoot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializePerProcess();
 	}
 
@@ -1132,7 +1132,7 @@ internal partial class Module1
 	{
 		// This overwrites the load-failure message, so a failure while subscribing DomainUnload is
 		// reported with this text.
-		SetStringRoot((cd*)support, "The C++ module failed to load during registration for the unload events.\n");
+		SetStringRoot((StringRoot*)support, "The C++ module failed to load during registration for the unload events.\n");
 		su(DomainUnload);
 	}
 
@@ -1218,7 +1218,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetStringRoot((cd*)support, "The C++ module failed to load.\n");
+			SetStringRoot((StringRoot*)support, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -1243,7 +1243,7 @@ internal partial class Module1
 			}
 			// The message reported is whatever text the support block holds at the time of
 			// failure. Each stage overwrites it before it starts.
-			sr(GetStringRoot((cd*)support), innerException);
+			sr(GetStringRoot((StringRoot*)support), innerException);
 		}
 		catch
 		{
@@ -1251,7 +1251,7 @@ internal partial class Module1
 			{
 				CleanupOnLoadFailure(support, null);
 			}
-			sr(GetStringRoot((cd*)support), null);
+			sr(GetStringRoot((StringRoot*)support), null);
 		}
 	}
 
@@ -1261,13 +1261,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static LanguageSupport* InitLanguageSupport(LanguageSupport* support)
 	{
-		InitStringRoot((cd*)support);
+		InitStringRoot((StringRoot*)support);
 		return support;
 	}
 
 	internal unsafe static void FreeLanguageSupport(LanguageSupport* support)
 	{
-		FreeStringRoot((cd*)support);
+		FreeStringRoot((StringRoot*)support);
 	}
 
 	/// <summary>
@@ -1275,14 +1275,14 @@ internal partial class Module1
 	/// LoadLanguageSupport.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static cd* InitStringRoot(cd* root)
+	internal unsafe static StringRoot* InitStringRoot(StringRoot* root)
 	{
 		*(int*)root = (int)(nint)GCHandle.Alloc(null);
 		return root;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static void FreeStringRoot(cd* root)
+	internal unsafe static void FreeStringRoot(StringRoot* root)
 	{
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
@@ -1291,7 +1291,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static cd* SetStringRoot(cd* root, string t)
+	internal unsafe static StringRoot* SetStringRoot(StringRoot* root, string t)
 	{
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
@@ -1299,7 +1299,7 @@ internal partial class Module1
 		return root;
 	}
 
-	internal unsafe static string GetStringRoot(cd* root)
+	internal unsafe static string GetStringRoot(StringRoot* root)
 	{
 		nint pointer = new IntPtr(*(int*)root);
 		GCHandle handle = (GCHandle)pointer;
@@ -1362,7 +1362,7 @@ internal partial class Module1
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
-	internal unsafe static ValueType GetDomainHandle(ch* slot)
+	internal unsafe static ValueType GetDomainHandle(HandleSlot* slot)
 	{
 		// A zero slot means no handle was stored, and null is returned. Any other value is taken
 		// as a GCHandle and returned boxed.

@@ -22,6 +22,13 @@ namespace ATL
 	internal struct IAtlStringMgr { }
 
 	internal struct CAtlReleaseManagedClassFactories { }
+
+	/// <summary>A native string object; its CSimpleStringT base sits at its start.</summary>
+	[StructLayout(LayoutKind.Sequential, Size = 4)]
+	internal struct CStringT { }
+
+	[StructLayout(LayoutKind.Sequential, Size = 4)]
+	internal struct CSimpleStringT { }
 }
 
 namespace std
@@ -31,38 +38,32 @@ namespace std
 
 namespace e
 {
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct aw { }
-
 	internal struct ax { }
 
 	internal struct ay { }
 
 	internal struct az { }
-
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct bb { }
-
-	/// <summary>GCHandle slot rooting a Type.</summary>
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct ba { }
-
-	/// <summary>GCHandle slot rooting an Assembly.</summary>
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct bc { }
-
-	/// <summary>GCHandle slot rooting an object.</summary>
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct bd { }
-
-	/// <summary>GCHandle slot rooting a string.</summary>
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct cd { }
-
-	/// <summary>A 32-bit handle slot.</summary>
-	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct ch { }
 }
+
+/// <summary>GCHandle slot rooting a Type.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct TypeRoot { }
+
+/// <summary>GCHandle slot rooting an Assembly.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct AssemblyRoot { }
+
+/// <summary>GCHandle slot rooting an object.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct ObjectRoot { }
+
+/// <summary>GCHandle slot rooting a string.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct StringRoot { }
+
+/// <summary>A 32-bit handle slot.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HandleSlot { }
 
 /// <summary>The host's database object; its module container pointer is at byte 120.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 124)]
@@ -72,22 +73,22 @@ internal struct CMP_DB_WD { }
 [StructLayout(LayoutKind.Explicit, Size = 12)]
 internal struct CModuleNet
 {
-	[FieldOffset(8)] internal e.aw m_name;
+	[FieldOffset(8)] internal ATL.CStringT m_name;
 }
 
 /// <summary>The roots of a loaded module: its Assembly, its Type and its object.</summary>
 [StructLayout(LayoutKind.Sequential)]
 internal struct CNetAssemblyWrapper
 {
-	internal e.bc m_assembly;
-	internal e.ba m_type;
-	internal e.bd m_object;
+	internal AssemblyRoot m_assembly;
+	internal TypeRoot m_type;
+	internal ObjectRoot m_object;
 }
 
 internal struct LanguageSupport
 {
 	/// <summary>Root of the message reported when loading fails.</summary>
-	internal e.cd m_message;
+	internal StringRoot m_message;
 }
 
 internal struct CModuleContainer { }

@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.InteropServices;
 using EltaVel;
-using e;
+using ATL;
 
 /// <summary>
 /// The native evaluator's table of entry points, in the order of IEVAL_CTXWrapper. Each entry is a
@@ -153,7 +153,7 @@ internal unsafe class CModuleNetBaseWrapper : INetModuleBase
 
 	public int Substitute(string TextIn, ref string TextOut)
 	{
-		aw textIn, textOut;
+		CStringT textIn, textOut;
 		fixed (char* i = TextIn, o = TextOut)
 		{
 			Module1.qt(&textIn, i);
@@ -162,7 +162,7 @@ internal unsafe class CModuleNetBaseWrapper : INetModuleBase
 		try
 		{
 			int result = Module1.rm(m_moduleBase, &textIn, &textOut);
-			TextOut = new string(Module1.qp((bb*)&textOut));
+			TextOut = new string(Module1.qp((CSimpleStringT*)&textOut));
 			return result;
 		}
 		finally
@@ -181,7 +181,7 @@ internal unsafe class CModuleNetBaseWrapper : INetModuleBase
 
 	public int CallFunction(string FuncName, string Arg)
 	{
-		aw name, arg;
+		CStringT name, arg;
 		fixed (char* n = FuncName, a = Arg)
 		{
 			Module1.qt(&name, n);
