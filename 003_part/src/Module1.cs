@@ -516,14 +516,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The cast relies on CComCriticalSection starting with its CRITICAL_SECTION. The result is
+	/// This deletes the CRITICAL_SECTION that CComCriticalSection starts with. The result is
 	/// always 0.
 	/// </summary>
 	internal unsafe static int DeleteComCriticalSection(CComCriticalSection* section)
 	{
-		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)section);
-		int result = 0;
-		return result;
+		DeleteCriticalSection(&section->m_sec);
+		return 0;
 	}
 
 	/// <summary>
@@ -532,14 +531,13 @@ internal partial class Module1
 	internal unsafe static CComBSTR* InitComBstr(CComBSTR* bstr)
 	{
 		*(int*)bstr = 0;
-		CComBSTR* result = bstr;
-		return result;
+		return bstr;
 	}
 
 	internal unsafe static CComBSTR* InitComBstr(CComBSTR* bstr, char* pSrc)
 	{
 		// A null source gives a null BSTR, not an empty string.
-		if ((long)pSrc == 0)
+		if (pSrc == null)
 		{
 			*(int*)bstr = 0;
 		}
@@ -553,8 +551,7 @@ internal partial class Module1
 				ThrowHResult(-2147024882);
 			}
 		}
-		CComBSTR* result = bstr;
-		return result;
+		return bstr;
 	}
 
 	[SpecialName]
@@ -567,14 +564,12 @@ internal partial class Module1
 		{
 			ThrowHResult(-2147024882);
 		}
-		CComBSTR* result = bstr;
-		return result;
+		return bstr;
 	}
 
 	internal unsafe static char* GetBstr(CComBSTR* bstr)
 	{
-		char* result = (char*)*(int*)bstr;
-		return result;
+		return (char*)*(int*)bstr;
 	}
 
 	/// <summary>
@@ -582,8 +577,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static char** GetBstrAddress(CComBSTR* bstr)
 	{
-		char** result = (char**)bstr;
-		return result;
+		return (char**)bstr;
 	}
 
 	internal unsafe static char* CopyBstr(CComBSTR* bstr)
@@ -605,17 +599,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsBstrNull(CComBSTR* bstr)
 	{
-		int isNull;
-		if (*(int*)bstr == 0)
-		{
-			isNull = 1;
-		}
-		else
-		{
-			isNull = 0;
-		}
-		bool result = isNull != 0;
-		return result;
+		return *(int*)bstr == 0;
 	}
 
 	internal unsafe static void FreeBstr(CComBSTR* bstr)
@@ -634,8 +618,7 @@ internal partial class Module1
 		// The container pointer is stored as a 32-bit value at byte offset 120 of the database
 		// object. This layout holds only in a 32-bit process, and SetModuleContainer writes the
 		// same field.
-		CModuleContainer* result = (CModuleContainer*)*(int*)((nint)database + 120);
-		return result;
+		return (CModuleContainer*)*(int*)((nint)database + 120);
 	}
 
 	internal unsafe static void SetModuleContainer(CMP_DB_WD* database, CModuleContainer* pApp)
@@ -655,8 +638,7 @@ internal partial class Module1
 
 	internal unsafe static short GetComBool(CComBool* source)
 	{
-		short result = *(short*)source;
-		return result;
+		return *(short*)source;
 	}
 
 	/// <summary>
@@ -665,92 +647,62 @@ internal partial class Module1
 	/// </summary>
 	internal static short ToVariantBool([MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		short variantValue;
 		if (value)
 		{
-			variantValue = -1;
+			return -1;
 		}
-		else
-		{
-			variantValue = 0;
-		}
-		short result = variantValue;
-		return result;
+		return 0;
 	}
 
 	internal unsafe static int CallExpressionFunction0(tag_expr_func_CTX* ev, char* name)
 	{
-		string functionName = null;
-		string key = "";
-		object[] args = null;
-		int result = 0;
-		functionName = new string(name);
-		key = "";
+		string functionName = new string(name);
 		// The lookup key is the name followed by the argument count. For example, "ABS" with one
 		// argument gives "ABS1", so one name used with different counts gives different keys.
-		key = key + functionName + "0";
+		string key = functionName + "0";
 		// The evaluation context is always the first element, and the arguments follow in order,
 		// each wrapped.
-		args = new object[1] { new CEVAL_CTXWrapper(ev) };
-		result = CallModuleFunction(args, functionName, key);
-		return result;
+		object[] args = new object[1] { new CEVAL_CTXWrapper(ev) };
+		return CallModuleFunction(args, functionName, key);
 	}
 
 	internal unsafe static int CallExpressionFunction1(tag_expr_func_CTX* ev, void* arg1, char* name)
 	{
-		string functionName = null;
-		string key = "";
-		object[] args = null;
-		int result = 0;
-		functionName = new string(name);
-		key = "";
-		key = key + functionName + "1";
-		args = new object[2]
+		string functionName = new string(name);
+		string key = functionName + "1";
+		object[] args = new object[2]
 		{
 			new CEVAL_CTXWrapper(ev),
 			new CARGWrapper(arg1)
 		};
-		result = CallModuleFunction(args, functionName, key);
-		return result;
+		return CallModuleFunction(args, functionName, key);
 	}
 
 	internal unsafe static int CallExpressionFunction2(tag_expr_func_CTX* ev, void* arg1, void* arg2, char* name)
 	{
-		string functionName = null;
-		string key = "";
-		object[] args = null;
-		int result = 0;
-		functionName = new string(name);
-		key = "";
-		key = key + functionName + "2";
-		args = new object[3]
+		string functionName = new string(name);
+		string key = functionName + "2";
+		object[] args = new object[3]
 		{
 			new CEVAL_CTXWrapper(ev),
 			new CARGWrapper(arg1),
 			new CARGWrapper(arg2)
 		};
-		result = CallModuleFunction(args, functionName, key);
-		return result;
+		return CallModuleFunction(args, functionName, key);
 	}
 
 	internal unsafe static int CallExpressionFunction3(tag_expr_func_CTX* ev, void* arg1, void* arg2, void* arg3, char* name)
 	{
-		string functionName = null;
-		string key = "";
-		object[] args = null;
-		int result = 0;
-		functionName = new string(name);
-		key = "";
-		key = key + functionName + "3";
-		args = new object[4]
+		string functionName = new string(name);
+		string key = functionName + "3";
+		object[] args = new object[4]
 		{
 			new CEVAL_CTXWrapper(ev),
 			new CARGWrapper(arg1),
 			new CARGWrapper(arg2),
 			new CARGWrapper(arg3)
 		};
-		result = CallModuleFunction(args, functionName, key);
-		return result;
+		return CallModuleFunction(args, functionName, key);
 	}
 
 	/// <summary>
@@ -759,8 +711,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int CreateModuleInstance(CNetAssemblyWrapper* wrapper)
 	{
-		int status = -1;
-		status = RegisterModule(wrapper);
+		int status = RegisterModule(wrapper);
 		int result;
 		if (status != 1)
 		{
@@ -772,10 +723,10 @@ internal partial class Module1
 			{
 				if (status == 1)
 				{
-					// The Type held at offset 4 of the wrapper is instantiated, and the instance
-					// goes into the object root at offset 8. Activator.CreateInstance needs a
+					// The Type held at offset 4 of the wrapper (m_type) is instantiated, and the
+					// instance goes into m_object at offset 8. Activator.CreateInstance needs a
 					// public parameterless constructor, and a missing one ends in 1001.
-					SetObjectRoot((ObjectRoot*)((nint)wrapper + 8), Activator.CreateInstance(GetTypeRoot((TypeRoot*)((nint)wrapper + 4))));
+					SetObjectRoot(&wrapper->m_object, Activator.CreateInstance(GetTypeRoot(&wrapper->m_type)));
 				}
 			}
 			catch (TypeLoadException)
@@ -799,16 +750,12 @@ internal partial class Module1
 	internal unsafe static int SetModuleBase(CNetAssemblyWrapper* assemblyWrapper, CModuleNetBaseWrapper wrapper)
 	{
 		int result;
-		object[] values = null;
-		object[] args = null;
-		result = -1;
-		values = new object[1] { wrapper };
-		args = values;
+		object[] args = new object[1] { wrapper };
 		try
 		{
 			// An exception thrown inside SetModuleBase arrives wrapped in
 			// TargetInvocationException, so it yields 1001, not 1000.
-			GetTypeRootMember((TypeRoot*)((nint)assemblyWrapper + 4)).InvokeMember("SetModuleBase", BindingFlags.InvokeMethod, null, GetObjectRoot((ObjectRoot*)((nint)assemblyWrapper + 8)), args);
+			GetTypeRoot(&assemblyWrapper->m_type).InvokeMember("SetModuleBase", BindingFlags.InvokeMethod, null, GetObjectRoot(&assemblyWrapper->m_object), args);
 			result = 1;
 		}
 		catch (MissingMethodException)
@@ -833,8 +780,7 @@ internal partial class Module1
 		{
 			delete(wrapper);
 		}
-		void* result = wrapper;
-		return result;
+		return wrapper;
 	}
 
 	/// <summary>
@@ -848,29 +794,25 @@ internal partial class Module1
 		{
 			delete(module);
 		}
-		void* result = module;
-		return result;
+		return module;
 	}
 
 	internal unsafe static CStringT* GetModuleNetName(CModuleNet* module)
 	{
 		// The module name object sits at byte offset 8 of the module. The returned pointer aliases
 		// it and is not a copy.
-		CStringT* result = (CStringT*)((nint)module + 8);
-		return result;
+		return &module->m_name;
 	}
 
 	internal unsafe static int GetModuleMenu(CModuleNet* module, CMP_DB_WD* database, char* name, IMenu** ppMenu, menu_stack* rMenu)
 	{
-		int result = -1;
-		return result;
+		return -1;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ExecuteModuleCommand(CModuleNet* module, CMP_DB_WD* database, char* name)
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	/// <summary>
@@ -889,8 +831,7 @@ internal partial class Module1
 	{
 		// Free releases the handle and zeroes the slot. The slot then no longer names a handle, so
 		// Get or Set after this fails.
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Free();
 		*(int*)root = 0;
 	}
@@ -898,21 +839,15 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static AssemblyRoot* SetAssemblyRoot(AssemblyRoot* root, Assembly t)
 	{
-		AssemblyRoot* result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Target = t;
-		result = root;
-		return result;
+		return root;
 	}
 
 	internal unsafe static Assembly GetAssemblyRoot(AssemblyRoot* root)
 	{
-		Assembly result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
-		result = (Assembly)handle.Target;
-		return result;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
+		return (Assembly)handle.Target;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -929,20 +864,16 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static TypeRoot* InitTypeRoot(TypeRoot* root, TypeRoot* r)
 	{
-		nint pointer = new IntPtr(*(int*)r);
-		nint copy;
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)r);
 		// A null target in the source gives a new handle that is also null.
-		copy = (nint)GCHandle.Alloc(handle.Target);
-		*(int*)root = (int)copy;
+		*(int*)root = (int)(nint)GCHandle.Alloc(handle.Target);
 		return root;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static void FreeTypeRoot(TypeRoot* root)
 	{
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Free();
 		*(int*)root = 0;
 	}
@@ -950,30 +881,15 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static TypeRoot* SetTypeRoot(TypeRoot* root, Type t)
 	{
-		TypeRoot* result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Target = t;
-		result = root;
-		return result;
+		return root;
 	}
 
 	internal unsafe static Type GetTypeRoot(TypeRoot* root)
 	{
-		Type result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
-		result = (Type)handle.Target;
-		return result;
-	}
-
-	internal unsafe static Type GetTypeRootMember(TypeRoot* root)
-	{
-		Type result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
-		result = (Type)handle.Target;
-		return result;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
+		return (Type)handle.Target;
 	}
 
 	[System.Diagnostics.DebuggerStepThrough]
@@ -986,8 +902,7 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static void FreeObjectRoot(ObjectRoot* root)
 	{
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Free();
 		*(int*)root = 0;
 	}
@@ -995,72 +910,38 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static ObjectRoot* SetObjectRoot(ObjectRoot* root, object t)
 	{
-		ObjectRoot* result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Target = t;
-		result = root;
-		return result;
+		return root;
 	}
 
 	internal unsafe static object GetObjectRoot(ObjectRoot* root)
 	{
-		object result;
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
-		result = handle.Target;
-		return result;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
+		return handle.Target;
 	}
 
 	internal unsafe static IAtlStringMgr* GetStringManager()
 	{
-		IAtlStringMgr* result = AfxGetStringManager();
-		return result;
+		return AfxGetStringManager();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsSafeForManagedCode()
 	{
-		int dllMainReasonSet;
 		// uint.MaxValue marks a reason that was never recorded. If no DllMain reason was recorded,
 		// managed code is allowed.
 		if (__native_dllmain_reason == uint.MaxValue)
 		{
-			dllMainReasonSet = 0;
+			return true;
 		}
-		else
-		{
-			dllMainReasonSet = 1;
-		}
-		if ((byte)dllMainReasonSet == 0)
+		if (__native_vcclrit_reason != uint.MaxValue)
 		{
 			return true;
 		}
-		int vcclritReasonSet;
-		if (__native_vcclrit_reason == uint.MaxValue)
-		{
-			vcclritReasonSet = 0;
-		}
-		else
-		{
-			vcclritReasonSet = 1;
-		}
-		if ((byte)vcclritReasonSet != 0)
-		{
-			return true;
-		}
-		int safe;
 		// Reasons 1 and 0 are process attach and detach. Managed code is refused while DllMain is
 		// handling either one, and allowed for any other reason.
-		if ((byte)((__native_dllmain_reason == 1) ? 1u : 0u) == 0 && (byte)((__native_dllmain_reason == 0) ? 1u : 0u) == 0)
-		{
-			safe = 1;
-		}
-		else
-		{
-			safe = 0;
-		}
-		return (byte)safe != 0;
+		return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
 	}
 
 	internal unsafe static int KeepAliveCallback(void* cookie)
@@ -1072,16 +953,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsInitialization()
 	{
-		int needed;
-		if ((NeedsProcessExitList() && !perProcessInitialized) || (HasNative() && !nativeInitialized && __native_startup_state == 0))
-		{
-			needed = 1;
-		}
-		else
-		{
-			needed = 0;
-		}
-		return (byte)needed != 0;
+		return (NeedsProcessExitList() && !perProcessInitialized) || (HasNative() && !nativeInitialized && __native_startup_state == 0);
 	}
 
 	internal static void ResetDomainInitialized()
@@ -1284,8 +1156,7 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static void FreeStringRoot(StringRoot* root)
 	{
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Free();
 		*(int*)root = 0;
 	}
@@ -1293,16 +1164,14 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static StringRoot* SetStringRoot(StringRoot* root, string t)
 	{
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		handle.Target = t;
 		return root;
 	}
 
 	internal unsafe static string GetStringRoot(StringRoot* root)
 	{
-		nint pointer = new IntPtr(*(int*)root);
-		GCHandle handle = (GCHandle)pointer;
+		GCHandle handle = (GCHandle)new IntPtr(*(int*)root);
 		return (string)handle.Target;
 	}
 
@@ -1326,9 +1195,8 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool expected = true;
 		int result = 0;
-		if (EnsureInitialized() == expected)
+		if (EnsureInitialized())
 		{
 			// 128 bytes hold 32 four-byte function pointers, which matches the size of 32 set
 			// below.
@@ -1347,8 +1215,7 @@ internal partial class Module1
 	[System.Diagnostics.DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool expected = true;
-		if (EnsureInitialized() == expected)
+		if (EnsureInitialized())
 		{
 			// Same layout as _initatexit_m: 128 bytes, 32 slots, begin and end both encoded and
 			// equal while empty.
@@ -1369,8 +1236,7 @@ internal partial class Module1
 		uint handleValue = *(uint*)slot;
 		if (handleValue != 0)
 		{
-			nint pointer = new IntPtr(handleValue);
-			return (ValueType)GCHandle.FromIntPtr(pointer);
+			return GCHandle.FromIntPtr(new IntPtr(handleValue));
 		}
 		return null;
 	}
