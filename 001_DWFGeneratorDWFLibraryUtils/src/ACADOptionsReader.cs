@@ -550,8 +550,6 @@ namespace DWFGenerator.DWFLibrary.Utils
             {
                 Directory.CreateDirectory(strDirPath );
             }
-            string cur_path = Directory.GetCurrentDirectory();
-
             string strFileName = @"Publish Options.xml";
             string strFilePath = strDirPath + @"\" + strFileName;
 

@@ -10,7 +10,7 @@ namespace DWFGenerator.DWFLibrary.Utils
 	public class InvR2009Option_3D:PublishOption
 	{
 		protected bool m_bLargeAssemblyMode;
-		protected Facet_Quality m_strResolution;
+		protected Facet_Quality m_enumResolution;
 
 		public InvR2009Option_3D()
 		{
@@ -280,8 +280,8 @@ namespace DWFGenerator.DWFLibrary.Utils
 		[XmlElementAttribute(Form=XmlSchemaForm.Unqualified)]
 		public Facet_Quality Resolution
 		{
-			get {return m_strResolution;}
-			set {m_strResolution = value;}
+			get {return m_enumResolution;}
+			set {m_enumResolution = value;}
 		}
 
 		#endregion properties

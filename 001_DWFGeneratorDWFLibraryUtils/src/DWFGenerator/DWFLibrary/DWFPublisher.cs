@@ -139,10 +139,9 @@ namespace DWFGenerator.DWFLibrary
 			long lOperResult = PublishResult.DWF_NO_OPERATION;
 			try
 			{
-				Document objDoc = objDocument;
-				if(null != objDoc && !string.IsNullOrEmpty(strDestinationFileName))
+				if(null != objDocument && !string.IsNullOrEmpty(strDestinationFileName))
 				{
-					lOperResult = ExportDWF(m_objInventorApplication, objDoc, strDestinationFileName);
+					lOperResult = ExportDWF(m_objInventorApplication, objDocument, strDestinationFileName);
 				}
 			}
 			catch(Exception)
@@ -428,13 +427,13 @@ namespace DWFGenerator.DWFLibrary
 							objPositionalReps = objInventor.TransientObjects.CreateNameValueMap();
 							if(objApplicationOption.IncludePositionalReps)
 							{
-								PositionalRepresentations objPositionalRepeats = null;
-								objPositionalRepeats = oAssemblyDoc.ComponentDefinition.RepresentationsManager.PositionalRepresentations;
-								if(objPositionalRepeats.Count > 1)
+								PositionalRepresentations objPositionalRepresentations = null;
+								objPositionalRepresentations = oAssemblyDoc.ComponentDefinition.RepresentationsManager.PositionalRepresentations;
+								if(objPositionalRepresentations.Count > 1)
 								{
-									for(int i=1; i<=objPositionalRepeats.Count; i++)
+									for(int i=1; i<=objPositionalRepresentations.Count; i++)
 									{
-										PositionalRepresentation  objRep = objPositionalRepeats[i];
+										PositionalRepresentation  objRep = objPositionalRepresentations[i];
 										NameValueMap objPositionalRep = null;
 										objPositionalRep = objInventor.TransientObjects.CreateNameValueMap();
 										objPositionalRep.Add("Name", objRep.Name);
