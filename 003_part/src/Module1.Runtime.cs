@@ -53,7 +53,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void RunLoadStages(LanguageSupport* support)
 	{
-		SetStringRoot((StringRoot*)support, "The C++ module failed to load during appdomain initialization.\n");
+		SetStringRoot(&support->m_message, "The C++ module failed to load during appdomain initialization.\n");
 		firstProgressState = Progress.State.Started;
 		domainInitialized = 1;
 		defaultDomainFlag = AppDomain.CurrentDomain.IsDefaultAppDomain();
@@ -64,7 +64,7 @@ internal partial class Module1
 			InitializeDefaultAppDomain(support);
 			secondProgressState = Progress.State.Completed;
 		}
-		SetStringRoot((StringRoot*)support, "The C++ module failed to load during registration of the appdomain exit list.\n");
+		SetStringRoot(&support->m_message, "The C++ module failed to load during registration of the appdomain exit list.\n");
 		thirdProgressState = Progress.State.Started;
 		_initatexit_app_domain();
 		RegisterAppDomainExit();

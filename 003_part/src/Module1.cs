@@ -995,7 +995,7 @@ internal partial class Module1
 	{
 		// This overwrites the load-failure message in support, so an error raised after this point
 		// is reported with this text.
-		SetStringRoot((StringRoot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetStringRoot(&support->m_message, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializePerProcess();
 	}
 
@@ -1004,7 +1004,7 @@ internal partial class Module1
 	{
 		// This overwrites the load-failure message, so a failure while subscribing DomainUnload is
 		// reported with this text.
-		SetStringRoot((StringRoot*)support, "The C++ module failed to load during registration for the unload events.\n");
+		SetStringRoot(&support->m_message, "The C++ module failed to load during registration for the unload events.\n");
 		su(DomainUnload);
 	}
 
@@ -1090,7 +1090,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetStringRoot((StringRoot*)support, "The C++ module failed to load.\n");
+			SetStringRoot(&support->m_message, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -1115,7 +1115,7 @@ internal partial class Module1
 			}
 			// The message reported is whatever text the support block holds at the time of
 			// failure. Each stage overwrites it before it starts.
-			sr(GetStringRoot((StringRoot*)support), innerException);
+			sr(GetStringRoot(&support->m_message), innerException);
 		}
 		catch
 		{
@@ -1123,7 +1123,7 @@ internal partial class Module1
 			{
 				CleanupOnLoadFailure(support, null);
 			}
-			sr(GetStringRoot((StringRoot*)support), null);
+			sr(GetStringRoot(&support->m_message), null);
 		}
 	}
 
@@ -1133,13 +1133,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static LanguageSupport* InitLanguageSupport(LanguageSupport* support)
 	{
-		InitStringRoot((StringRoot*)support);
+		InitStringRoot(&support->m_message);
 		return support;
 	}
 
 	internal unsafe static void FreeLanguageSupport(LanguageSupport* support)
 	{
-		FreeStringRoot((StringRoot*)support);
+		FreeStringRoot(&support->m_message);
 	}
 
 	/// <summary>
